@@ -91,7 +91,7 @@ namespace Evnevo.ImageViewer
         {
             try
             {
-                Common.OutPutLog(e.ToString());
+                Common.OutPutLog(e.Exception.ToString());
                 MessageBox.Show("予期せぬエラーが発生しました。" + "\n" +
                                 "ImageViewer.exe を終了します。",
                                 "エラー", MessageBoxButtons.OK,
