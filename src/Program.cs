@@ -18,7 +18,7 @@ namespace Evnevo.ImageViewer
 
                 // NoImage is used when /F is missing; it passes the blank check and skips the
                 // folder check, so the viewer starts with no folder.
-                Parameters.ImageFolderPath = "NoImage";
+                Parameters.ImageFolderPath = Constants.NOIMAGE;
                 Parameters.IniFolderPath = string.Empty;
                 Parameters.Symbol = string.Empty;
                 Parameters.Title = string.Empty;
@@ -27,23 +27,23 @@ namespace Evnevo.ImageViewer
                 // C:\img; a repeated prefix keeps the last value.
                 foreach (string param in Environment.GetCommandLineArgs())
                 {
-                    if (param.IndexOf("/F") == 0)
+                    if (param.IndexOf(Constants.CMD_FOLDER) == 0)
                     {
                         Parameters.ImageFolderPath = param.Substring(2, param.Length - 2);
                     }
-                    if (param.IndexOf("/C") == 0)
+                    if (param.IndexOf(Constants.CMD_INI) == 0)
                     {
                         Parameters.IniFolderPath = param.Substring(2, param.Length - 2);
                     }
-                    if (param.IndexOf("/S") == 0)
+                    if (param.IndexOf(Constants.CMD_SYMBOL) == 0)
                     {
                         Parameters.Symbol = param.Substring(2, param.Length - 2);
                     }
-                    if (param.IndexOf("/T") == 0)
+                    if (param.IndexOf(Constants.CMD_TITLE) == 0)
                     {
                         Parameters.Title = param.Substring(2, param.Length - 2);
                     }
-                    if (param.IndexOf("/X") == 0)
+                    if (param.IndexOf(Constants.CMD_TITLE2) == 0)
                     {
                         Parameters.Title2 = param.Substring(2, param.Length - 2);
                     }
@@ -77,9 +77,8 @@ namespace Evnevo.ImageViewer
             catch (Exception ex)
             {
                 Common.OutPutLog(ex.ToString());
-                MessageBox.Show("予期せぬエラーが発生しました。" + "\n" +
-                                "ImageViewer.exe を終了します。",
-                                "エラー", MessageBoxButtons.OK,
+                MessageBox.Show(Constants.ERRMSG_NOT_START,
+                                Constants.ERRMSG_TITLE_ERROR, MessageBoxButtons.OK,
                                 MessageBoxIcon.Error, MessageBoxDefaultButton.Button1,
                                 MessageBoxOptions.DefaultDesktopOnly);
                 return;
@@ -92,9 +91,8 @@ namespace Evnevo.ImageViewer
             try
             {
                 Common.OutPutLog(e.Exception.ToString());
-                MessageBox.Show("予期せぬエラーが発生しました。" + "\n" +
-                                "ImageViewer.exe を終了します。",
-                                "エラー", MessageBoxButtons.OK,
+                MessageBox.Show(Constants.ERRMSG_NOT_START,
+                                Constants.ERRMSG_TITLE_ERROR, MessageBoxButtons.OK,
                                 MessageBoxIcon.Error, MessageBoxDefaultButton.Button1,
                                 MessageBoxOptions.DefaultDesktopOnly);
             }
@@ -118,21 +116,21 @@ namespace Evnevo.ImageViewer
                    Parameters.IniFolderPath.Trim().Length == 0 ||
                    Parameters.Symbol.Trim().Length == 0)
             {
-                MessageBox.Show("起動時のパラメータに誤りがあります。\n単独での起動はできません", "エラー", MessageBoxButtons.OK,
+                MessageBox.Show(Constants.ERRMSG_INDEPENDENTLY_START, Constants.ERRMSG_TITLE_ERROR, MessageBoxButtons.OK,
                                  MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1,
                                  MessageBoxOptions.DefaultDesktopOnly);
                 return result;
             }
 
 
-            if (Parameters.ImageFolderPath != "NoImage")
+            if (Parameters.ImageFolderPath != Constants.NOIMAGE)
             {
                 //指定フォルダがない
                 if (Directory.Exists(Parameters.ImageFolderPath) == false ||
                     Common.GetImageFiles(Parameters.ImageFolderPath).Count == 0)
                 {
-                    MessageBox.Show("表示するファイルがありません。",
-                                    "エラー", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1,
+                    MessageBox.Show(Constants.ERRMSG_NOTEXIST_FILE,
+                                    Constants.ERRMSG_TITLE_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1,
                                      MessageBoxOptions.DefaultDesktopOnly);
                     return result;
                 }
