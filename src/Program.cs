@@ -63,11 +63,11 @@ namespace Evnevo.ImageViewer
                 {
                     // A later start passes the folder, title and second title separated by tabs;
                     // missing titles keep their previous values, and this folder is not checked.
-                    string[] paramsss = parameter.Split('\t');
-                    if(paramsss.Length >= 2) Parameters.Title = paramsss[1];
-                    if(paramsss.Length >= 3) Parameters.Title2 = paramsss[2];
-                    Parameters.ImageFolderPath = paramsss[0];
-                    mainForm.DocumentPath = paramsss[0];
+                    string[] values = parameter.Split('\t');
+                    if(values.Length >= 2) Parameters.Title = values[1];
+                    if(values.Length >= 3) Parameters.Title2 = values[2];
+                    Parameters.ImageFolderPath = values[0];
+                    mainForm.DocumentPath = values[0];
                 };
 
                 // メインフォームを指定して実行する
