@@ -105,7 +105,7 @@ namespace Evnevo.ImageViewer
         /// <summary>Exif情報ない場合</summary>
         public const string EXIF_NONE = "記録なし";
 
-        /// <summary>Expansioボタンの拡大/縮小比率リスト</summary>
+        /// <summary>Expansionボタンの拡大/縮小比率リスト</summary>
         public static readonly List<double> ListRatio = new List<double>() { 0.05d, 0.1d, 0.25d, 0.5d, 0.75d, 1d, 1.25d, 1.5d, 2d, 4d };
 
         #endregion
